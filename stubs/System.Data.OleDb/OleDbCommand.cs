@@ -158,8 +158,7 @@ namespace System.Data.OleDb
             }
             text = DateLiteral.Replace(text, match => match.Groups[1].Success ? "'" + match.Groups[1].Value + "'" : match.Value);
 
-            Match top = Top.Matches(text).LastOrDefault(match => match.Groups[1].Success);
-            while (top != null)
+            for (Match top = LastTop(text); top != null; top = LastTop(text))
             {
                 int start = top.Index + top.Length;
                 int end = text.Length;
@@ -177,9 +176,16 @@ namespace System.Data.OleDb
                     }
                 }
                 text = text.Substring(0, top.Index) + "SELECT " + text.Substring(start, end - start) + " LIMIT " + top.Groups[1].Value + text.Substring(end);
-                top = Top.Matches(text).LastOrDefault(match => match.Groups[1].Success);
             }
             return text;
+        }
+
+        /// <summary>
+        /// The last SELECT TOP n outside quoted text, innermost where they nest
+        /// </summary>
+        private static Match LastTop(string text)
+        {
+            return Top.Matches(text).LastOrDefault(match => match.Groups[1].Success);
         }
 
         /// <summary>
