@@ -17,9 +17,14 @@ namespace Example
         {
             DataLib dataLibrary = Build("VMGold.db");
             Build(ConfigurationManager.AppSettings["TempDBPath"]);
-            dataLibrary.ExecuteNonQuery(CommandType.Text, "INSERT INTO UCGrouMast (GrouID, GrouCode, GrouName, HeadMembID) VALUES (1, 'WM0301', 'Rao family', 11), (2, 'WM0302', 'Sen family', 21)");
+            // Access SQL takes one row an INSERT
+            dataLibrary.ExecuteNonQuery(CommandType.Text, "INSERT INTO UCGrouMast (GrouID, GrouCode, GrouName, HeadMembID) VALUES (1, 'WM0301', 'Rao family', 11)");
+            dataLibrary.ExecuteNonQuery(CommandType.Text, "INSERT INTO UCGrouMast (GrouID, GrouCode, GrouName, HeadMembID) VALUES (2, 'WM0302', 'Sen family', 21)");
             dataLibrary.ExecuteNonQuery(CommandType.Text, "INSERT INTO UCGrouDeta (GrouID, MembID, IsCorp, ShorName, FirsName, LastName, BusiEmaiTo, BusiEmai, PAEmai) VALUES "
-                + "(1, 11, 0, 'Asha', 'Asha', 'Rao', 3, 'asha@example.in', 'pa@example.in'), (1, 12, 0, 'Ravi', 'Ravi', 'Rao', 1, 'ravi@example.in', ''), "
+                + "(1, 11, 0, 'Asha', 'Asha', 'Rao', 3, 'asha@example.in', 'pa@example.in')");
+            dataLibrary.ExecuteNonQuery(CommandType.Text, "INSERT INTO UCGrouDeta (GrouID, MembID, IsCorp, ShorName, FirsName, LastName, BusiEmaiTo, BusiEmai, PAEmai) VALUES "
+                + "(1, 12, 0, 'Ravi', 'Ravi', 'Rao', 1, 'ravi@example.in', '')");
+            dataLibrary.ExecuteNonQuery(CommandType.Text, "INSERT INTO UCGrouDeta (GrouID, MembID, IsCorp, ShorName, FirsName, LastName, BusiEmaiTo, BusiEmai, PAEmai) VALUES "
                 + "(2, 21, 0, 'Mira', 'Mira', 'Sen', 1, 'mira@example.in', '')");
 
             ICommonLibDAL commonLib = new CommonLibAccessDAL(dataLibrary);

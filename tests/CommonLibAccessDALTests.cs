@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using Bralerio.AppServices.DataAccess.AccessDAL.VMGold;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold;
@@ -17,11 +18,6 @@ namespace Backend.Tests
         public CommonLibAccessDALTests()
         {
             commonLib = new CommonLibAccessDAL(dataLibrary);
-        }
-
-        private void Execute(string statement)
-        {
-            dataLibrary.ExecuteNonQuery(CommandType.Text, statement);
         }
 
         private object[] Column(string query)
@@ -43,8 +39,22 @@ namespace Backend.Tests
             return table;
         }
 
+        private static T InCulture<T>(string culture, Func<T> call)
+        {
+            CultureInfo current = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = current;
+            }
+        }
+
         [Fact]
-        public void CreateTempTable_BothForms_ReplaceTheTableWithTheGivenIDs()
+        public void CreateTempTable_BothForms_MakeOrReplaceTheTableWithTheGivenIDs()
         {
             using (IDbConnection connection = dataLibrary.GetConnection())
             {
@@ -53,13 +63,16 @@ namespace Backend.Tests
 
                 commonLib.CreateTempTable(connection, "TempGrouTable", Table("GrouID", new object[] { 3 }).DefaultView, "GrouID");
                 Assert.Equal(new object[] { 3L }, Column("SELECT IDFld FROM TempGrouTable"));
+
+                commonLib.CreateTempTable(connection, "TempMembTable", Table("MembID,GrouID", new object[] { 11, 1 }).DefaultView, "");
+                Assert.Equal(new object[] { 11L }, Column("SELECT IDFld FROM TempMembTable"));
             }
         }
 
         [Fact]
         public void GetScheduleConfigAndGetSchedule_ReturnTheApplicationsSchedules()
         {
-            Execute("INSERT INTO UCScheConf VALUES (1, 1, 3, '01/Jan/2026 10:00:00 AM'), (2, 1, 4, '02/Jan/2026 10:00:00 AM'), (3, 2, 4, '03/Jan/2026 10:00:00 AM')");
+            dataLibrary.Insert("UCScheConf", "(1, 1, 3, '01/Jan/2026 10:00:00 AM')", "(2, 1, 4, '02/Jan/2026 10:00:00 AM')", "(3, 2, 4, '03/Jan/2026 10:00:00 AM')");
 
             Assert.Equal(new object[] { 1L, 2L }, commonLib.GetScheduleConfig(ApplicationName.VMGold).Rows.Cast<DataRow>().Select(row => row["ScheConfID"]));
             DataTable schedule = commonLib.GetSchedule(ApplicationName.VMGold, 2);
@@ -70,10 +83,10 @@ namespace Backend.Tests
         [Fact]
         public void SetNextRunDateTime_OneConfiguration_SetsItsNextRun()
         {
-            Execute("INSERT INTO UCScheConf VALUES (1, 1, 3, '01/Jan/2026 10:00:00 AM'), (2, 1, 3, '01/Jan/2026 10:00:00 AM')");
+            dataLibrary.Insert("UCScheConf", "(1, 1, 3, '01/Jan/2026 10:00:00 AM')", "(2, 1, 3, '01/Jan/2026 10:00:00 AM')");
             DateTime nextRun = new DateTime(2026, 3, 5, 14, 30, 0);
 
-            Assert.True(commonLib.SetNextRunDateTime(2, 5, nextRun, true));
+            Assert.True(InCulture("fr-FR", () => commonLib.SetNextRunDateTime(2, 5, nextRun, true)));
 
             DataRow row = commonLib.GetSchedule(ApplicationName.VMGold, 2).Rows[0];
             Assert.Equal(nextRun, Convert.ToDateTime(row["NextRunDateTime"]));
@@ -84,17 +97,17 @@ namespace Backend.Tests
         [Fact]
         public void SetNextRunDateTime_Table_UpdatesAllRowsOrNone()
         {
-            Execute("INSERT INTO UCScheConf VALUES (1, 1, 3, '01/Jan/2026 10:00:00 AM'), (2, 1, 3, '01/Jan/2026 10:00:00 AM')");
+            dataLibrary.Insert("UCScheConf", "(1, 1, 3, '01/Jan/2026 10:00:00 AM')", "(2, 1, 3, '01/Jan/2026 10:00:00 AM')");
             DataTable configurations = commonLib.GetScheduleConfig(ApplicationName.VMGold);
-            configurations.Rows[0]["NextRunDateTime"] = new DateTime(2026, 6, 1, 8, 0, 0).ToString();
+            configurations.Rows[0]["NextRunDateTime"] = "2026-06-01 08:00:00";
             configurations.Rows[1]["NextRunDateTime"] = DBNull.Value;
 
             Assert.ThrowsAny<Exception>(() => commonLib.SetNextRunDateTime(configurations));
             Assert.All(commonLib.GetScheduleConfig(ApplicationName.VMGold).Rows.Cast<DataRow>(),
                 row => Assert.Equal(new DateTime(2026, 1, 1, 10, 0, 0), Convert.ToDateTime(row["NextRunDateTime"])));
 
-            configurations.Rows[1]["NextRunDateTime"] = new DateTime(2026, 7, 1, 20, 0, 0).ToString();
-            Assert.True(commonLib.SetNextRunDateTime(configurations));
+            configurations.Rows[1]["NextRunDateTime"] = "2026-07-01 20:00:00";
+            Assert.True(InCulture("fr-FR", () => commonLib.SetNextRunDateTime(configurations)));
             Assert.Equal(new[] { new DateTime(2026, 6, 1, 8, 0, 0), new DateTime(2026, 7, 1, 20, 0, 0) },
                 commonLib.GetScheduleConfig(ApplicationName.VMGold).Rows.Cast<DataRow>().Select(row => Convert.ToDateTime(row["NextRunDateTime"])));
         }
@@ -109,7 +122,7 @@ namespace Backend.Tests
             history.Add("IsSuccess", true);
             history.Add("Remarks", "Mail sent to O'Brien");
 
-            Assert.True(commonLib.SaveScheduleHistory(history));
+            Assert.True(InCulture("fr-FR", () => commonLib.SaveScheduleHistory(history)));
 
             DataRow row = Assert.Single(dataLibrary.GetDataTable("SELECT * FROM UCScheHist").Rows.Cast<DataRow>());
             Assert.Equal(new object[] { 4L, 1L, "Mail sent to O'Brien" }, new[] { row["ScheConfID"], row["IsSuccess"], row["Remarks"] });
@@ -122,34 +135,41 @@ namespace Backend.Tests
             Assert.Equal(1, commonLib.GetAutoGroupCode("WM03"));
             Assert.Equal(1, commonLib.GetAutoGroupCode(""));
 
-            Execute("INSERT INTO UCGrouMast (GrouID, GrouCode) VALUES (1, 'WM0307'), (2, 'WM0312'), (3, 'WA5801'), (4, '15'), (5, '9')");
+            dataLibrary.Insert("UCGrouMast (GrouID, GrouCode)", "(1, 'WM0307')", "(2, 'WM0312')", "(3, 'WA5801')", "(4, '15')", "(5, '9')");
 
             Assert.Equal(13, commonLib.GetAutoGroupCode("WM03"));
             Assert.Equal(2, commonLib.GetAutoGroupCode("WA58"));
             Assert.Equal(1, commonLib.GetAutoGroupCode("WB12"));
             Assert.Equal(16, commonLib.GetAutoGroupCode(""));
+
+            dataLibrary.Insert("UCGrouMast (GrouID, GrouCode)", "(6, '0107')", "(7, '0112')");
+            Assert.Equal(13, commonLib.GetAutoGroupCode("01"));
         }
 
         [Fact]
         public void GetPageData_ReturnsTheAskedPageAndTheCount()
         {
-            Execute("INSERT INTO UCGrouMast (GrouID, GrouName) VALUES (1, 'E'), (2, 'D'), (3, 'C'), (4, 'B'), (5, 'A')");
+            dataLibrary.Insert("UCGrouMast (GrouID, GrouName)", "(1, 'E')", "(2, 'D')", "(3, 'C')", "(4, 'B')", "(5, 'A')");
             ulong recordCount = 0;
 
             DataTable page = commonLib.GetPageData("GrouID, GrouName", "UCGrouMast", "WHERE GrouID > 1", "", "ASC", 2, 2, true, ref recordCount, null, "GrouID");
             Assert.Equal(new object[] { 4L, 5L }, page.Rows.Cast<DataRow>().Select(row => row["GrouID"]));
             Assert.Equal(4UL, recordCount);
 
+            page = commonLib.GetPageData("GrouID, GrouName", "UCGrouMast", "", "", "ASC", 3, 2, true, ref recordCount, null, "GrouID");
+            Assert.Equal(new object[] { 5L }, page.Rows.Cast<DataRow>().Select(row => row["GrouID"]));
+            Assert.Equal(5UL, recordCount);
+
             page = commonLib.GetPageData("GrouID, GrouName", "UCGrouMast", "", "GrouName", "DESC", 1, 2, false, ref recordCount, null, "GrouID");
             Assert.Equal(new object[] { "E", "D" }, page.Rows.Cast<DataRow>().Select(row => row["GrouName"]));
-            Assert.Equal(4UL, recordCount);
+            Assert.Equal(5UL, recordCount);
         }
 
         [Fact]
         public void GetPageData_GroupCodeOrdersMembersByIndexWithinTheGroup()
         {
-            Execute("INSERT INTO UCGrouMast (GrouID, GrouCode) VALUES (1, 'B'), (2, 'A')");
-            Execute("INSERT INTO UCGrouDeta (GrouID, MembID, MembInde) VALUES (1, 11, 2), (1, 12, 1), (2, 21, 2), (2, 22, 1)");
+            dataLibrary.Insert("UCGrouMast (GrouID, GrouCode)", "(1, 'B')", "(2, 'A')");
+            dataLibrary.Insert("UCGrouDeta (GrouID, MembID, MembInde)", "(1, 11, 2)", "(1, 12, 1)", "(2, 21, 2)", "(2, 22, 1)");
             ulong recordCount = 0;
 
             DataTable page = commonLib.GetPageData("GrouCode, MembInde, MembID", "UCGrouMast AS A INNER JOIN UCGrouDeta AS B ON A.GrouID = B.GrouID", "", "GROUCODE", "ASC", 1, 3, true, ref recordCount, null, "MembID");
@@ -175,9 +195,9 @@ namespace Backend.Tests
         [Fact]
         public void Counts_CountUsersCustomersAndSubbrokers()
         {
-            Execute("INSERT INTO UCUserMast VALUES (1), (2)");
-            Execute("INSERT INTO UCGrouDeta (GrouID, MembID) VALUES (1, 11), (1, 12), (2, 21)");
-            Execute("INSERT INTO UCSubbMast VALUES (7)");
+            dataLibrary.Insert("UCUserMast", "(1)", "(2)");
+            dataLibrary.Insert("UCGrouDeta (GrouID, MembID)", "(1, 11)", "(1, 12)", "(2, 21)");
+            dataLibrary.Insert("UCSubbMast", "(7)");
 
             Assert.Equal(new[] { 2, 3, 1 }, new[] { commonLib.GetCurrentUserCount(), commonLib.GetCurrentCustomerCount(), commonLib.GetSubbrokerCount() });
         }
@@ -185,7 +205,7 @@ namespace Backend.Tests
         [Fact]
         public void SaveBrowserSetting_ReplacesTheUsersSettingsAndFailsOnBadInput()
         {
-            Execute("INSERT INTO UCCustBrowSett VALUES (5, 1, 'Old', 'Old', 'String', 1), (6, 1, 'Other', 'Other', 'String', 1)");
+            dataLibrary.Insert("UCCustBrowSett", "(5, 1, 'Old', 'Old', 'String', 1)", "(6, 1, 'Other', 'Other', 'String', 1)");
             DataTable settings = Table("Select,ColumnsNames,ColumnsDBNames,ColumnsDataType,Order",
                 new object[] { true, "Name", "ShorName", "String", 2 }, new object[] { false, "PAN", "PAN", "String", 1 });
 
@@ -220,7 +240,7 @@ namespace Backend.Tests
         [Fact]
         public void UpdateTempCustBrowDeta_RunsTheStatementAndFailsOnBadInput()
         {
-            Execute("INSERT INTO UCTempCustBrowDeta (UserId, Remarks) VALUES (7, 'old')");
+            dataLibrary.Insert("UCTempCustBrowDeta (UserId, Remarks)", "(7, 'old')");
 
             Assert.True(commonLib.UpdateTempCustBrowDeta("UPDATE UCTempCustBrowDeta SET Remarks = 'new' WHERE UserId = 7"));
             Assert.Equal(new object[] { "new" }, Column("SELECT Remarks FROM UCTempCustBrowDeta"));
@@ -231,8 +251,8 @@ namespace Backend.Tests
         [Fact]
         public void GetGroupAddressIDs_ReturnsTheHeadsAddressIDsAndThrowsWithoutAddress()
         {
-            Execute("INSERT INTO UCGrouMast (GrouID, HeadMembID) VALUES (1, 12), (2, 21)");
-            Execute("INSERT INTO UCGrouAddr VALUES (1, 11, 100, 200), (1, 12, 101, 201)");
+            dataLibrary.Insert("UCGrouMast (GrouID, HeadMembID)", "(1, 12)", "(2, 21)");
+            dataLibrary.Insert("UCGrouAddr", "(1, 11, 100, 200)", "(1, 12, 101, 201)");
 
             Assert.Equal(new object[] { 101L, 201L }, commonLib.GetGroupAddressIDs(1).ItemArray);
             Assert.Throws<IndexOutOfRangeException>(() => commonLib.GetGroupAddressIDs(2));
@@ -241,13 +261,13 @@ namespace Backend.Tests
         [Fact]
         public void UpdateHeadMember_SetsTheHeadAndWhoChangedIt()
         {
-            Execute("INSERT INTO UCGrouMast (GrouID, HeadMembID) VALUES (1, 11), (2, 21)");
+            dataLibrary.Insert("UCGrouMast (GrouID, HeadMembID)", "(1, 11)", "(2, 21)");
 
-            Assert.True(commonLib.UpdateHeadMember(1, 12, 99));
+            Assert.True(InCulture("en-GB", () => commonLib.UpdateHeadMember(1, 12, 99)));
 
             DataRow row = dataLibrary.GetDataTable("SELECT HeadMembID, ModiBy, ModiOn FROM UCGrouMast WHERE GrouID = 1").Rows[0];
             Assert.Equal(new object[] { 12L, 99L }, new[] { row["HeadMembID"], row["ModiBy"] });
-            Assert.InRange(Convert.ToDateTime(row["ModiOn"]), DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Assert.InRange(Convert.ToDateTime(row["ModiOn"], CultureInfo.InvariantCulture), DateTime.Now.AddMinutes(-1), DateTime.Now);
             Assert.Equal(new object[] { 21L }, Column("SELECT HeadMembID FROM UCGrouMast WHERE GrouID = 2"));
         }
     }

@@ -14,10 +14,10 @@ namespace Backend.Tests
 
         public GetMailDataTests()
         {
-            dataLibrary.ExecuteNonQuery(CommandType.Text, "INSERT INTO UCGrouMast (GrouID, GrouCode, GrouName, HeadMembID) VALUES (1, 'WM0301', 'One', 11), (2, 'WM0302', 'Two', 21), (3, 'WM0303', 'Three', 31)");
-            dataLibrary.ExecuteNonQuery(CommandType.Text, "INSERT INTO UCGrouDeta (GrouID, MembID, IsCorp, ShorName, FirsName, LastName, BusiEmaiTo, BusiEmai, PAEmai) VALUES "
-                + "(1, 11, 0, 'Asha', 'Asha', 'Rao', 1, 'asha@b.in', 'pa1@b.in'), (1, 12, 0, 'Ravi', 'Ravi', 'Rao', 1, 'ravi@b.in', ''), "
-                + "(2, 21, 0, 'Mira', 'Mira', 'Sen', 3, 'mira@b.in', 'pa2@b.in'), (3, 31, 0, 'Ken', 'Ken', 'Ito', 2, 'ken@b.in', 'pa3@b.in')");
+            dataLibrary.Insert("UCGrouMast (GrouID, GrouCode, GrouName, HeadMembID)", "(1, 'WM0301', 'One', 11)", "(2, 'WM0302', 'Two', 21)", "(3, 'WM0303', 'Three', 31)");
+            dataLibrary.Insert("UCGrouDeta (GrouID, MembID, IsCorp, ShorName, FirsName, LastName, BusiEmaiTo, BusiEmai, PAEmai)",
+                "(1, 11, 0, 'Asha', 'Asha', 'Rao', 1, 'asha@b.in', 'pa1@b.in')", "(1, 12, 0, 'Ravi', 'Ravi', 'Rao', 1, 'ravi@b.in', '')",
+                "(2, 21, 0, 'Mira', 'Mira', 'Sen', 3, 'mira@b.in', 'pa2@b.in')", "(3, 31, 0, 'Ken', 'Ken', 'Ito', 2, 'ken@b.in', 'pa3@b.in')");
         }
 
         private static DataSet Selected(params int[] groupIDs)

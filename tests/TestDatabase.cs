@@ -24,5 +24,16 @@ namespace Backend.Tests
             }
             return dataLib;
         }
+
+        /// <summary>
+        /// Puts the rows in the table, one INSERT a row as Access SQL takes them
+        /// </summary>
+        internal static void Insert(this DataLib dataLib, string table, params string[] rows)
+        {
+            foreach (string row in rows)
+            {
+                dataLib.ExecuteNonQuery(CommandType.Text, "INSERT INTO " + table + " VALUES " + row);
+            }
+        }
     }
 }

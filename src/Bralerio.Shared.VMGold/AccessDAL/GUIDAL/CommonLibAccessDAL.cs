@@ -170,7 +170,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                 query.Append("EXECUTE spScheduleUpdateNextRunDate ");
                 query.Append(scheduleConfigId.ToString() + ",");
                 query.Append(frequencyTypeId.ToString() + ",");
-                query.Append("'" + nextRunDateTime.ToString("dd/MMM/yyyy hh:mm:ss tt") + "',");
+                query.Append("'" + nextRunDateTime.ToString("dd/MMM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "',");
                 query.Append(Convert.ToByte(isUpdateNextRunDateTime));
 
                 dataLibrary.ExecuteNonQuery(CommandType.Text, query.ToString());

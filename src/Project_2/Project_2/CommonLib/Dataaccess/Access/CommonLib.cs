@@ -31,7 +31,14 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             {
 
                 dropTempQuery = "Drop Table " + tempTableName.ToString();
-                this.dataLibrary.ExecuteNonQuery(conn, System.Data.CommandType.Text, dropTempQuery);
+                try
+                {
+                    this.dataLibrary.ExecuteNonQuery(conn, System.Data.CommandType.Text, dropTempQuery);
+                }
+                catch (OleDbException)
+                {
+                    // the table does not exist yet: there is nothing to drop
+                }
                 createTempQuery = "CREATE TABLE " + tempTableName + " ( IDFld int)";
                 this.dataLibrary.ExecuteNonQuery(conn, System.Data.CommandType.Text, createTempQuery);
 
@@ -110,7 +117,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
                     if (columnName == "" || columnName == null)
                     {
-                        keyVal = viewID[i].Row[1].ToString();
+                        keyVal = viewID[i].Row[0].ToString();
                     }
 
                     else
@@ -192,7 +199,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                 commandQuery.Append("EXECUTE spScheduleUpdateNextRunDate ");
                 commandQuery.Append(scheduleConfigId.ToString() + ",");
                 commandQuery.Append(frequencyTypeId.ToString() + ",");
-                commandQuery.Append("'" + nextRunDateTime.ToString("dd/MMM/yyyy hh:mm:ss tt") + "',");
+                commandQuery.Append("'" + nextRunDateTime.ToString("dd/MMM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "',");
                 commandQuery.Append(Convert.ToByte(isUpdateNextRunDateTime));
 
                 dataLibrary.ExecuteNonQuery(System.Data.CommandType.Text, commandQuery.ToString());
@@ -230,7 +237,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                     commandQuery.Append("EXECUTE spScheduleUpdateNextRunDate ");
                     commandQuery.Append(dr["ScheConfID"].ToString() + ",");
                     commandQuery.Append(dr["FreqTypeID"].ToString() + ",");
-                    commandQuery.Append("'" + Convert.ToDateTime(dr["NextRunDateTime"]).ToString("dd/MMM/yyyy hh:mm:ss tt") + "',");
+                    commandQuery.Append("'" + Convert.ToDateTime(dr["NextRunDateTime"]).ToString("dd/MMM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "',");
                     commandQuery.Append(1);
 
                     dataLibrary.ExecuteNonQuery(dbTransaction, System.Data.CommandType.Text, commandQuery.ToString());
@@ -283,8 +290,8 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
                 commandQuery.Append("EXECUTE spScheduleHistorySave ");
                 commandQuery.Append(scheduleConfigId.ToString() + ",");
-                commandQuery.Append("'" + startDateTime.ToString("dd/MMM/yyyy hh:mm:ss tt") + "',");
-                commandQuery.Append("'" + endDateTime.ToString("dd/MMM/yyyy hh:mm:ss tt") + "',");
+                commandQuery.Append("'" + startDateTime.ToString("dd/MMM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "',");
+                commandQuery.Append("'" + endDateTime.ToString("dd/MMM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "',");
                 commandQuery.Append(isSuccess.ToString() + ",");
                 commandQuery.Append("'" + EscapeSqlText(remarks) + "'");
 
@@ -311,12 +318,13 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                 if (series == "")
                 {
                     selectQry = "EXECUTE spGroupCodeAutoGetForBlank ";
+                    tblCode = dataLibrary.GetDataTable(selectQry);
                 }
                 else
                 {
-                    selectQry = "EXECUTE spGroupCodeAutoGet " + series;
+                    selectQry = "spGroupCodeAutoGet";
+                    tblCode = dataLibrary.ExecuteDataset(System.Data.CommandType.StoredProcedure, selectQry, new OleDbParameter("@Series", series)).Tables[0];
                 }
-                tblCode = dataLibrary.GetDataTable(selectQry);
 
                 if (tblCode.Rows.Count < 1)
                     return 1;
@@ -369,6 +377,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             string orderBy2 = "";
             string asc = " ASC ";
             string dec = " DESC ";
+            long rowsLeft = 0;
             IDbCommand selectCmd = null;
 
             if (sortOrder.Trim() == "DESC")
@@ -397,11 +406,13 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
             try
             {
+                // the last page holds only the rows that the pages before it leave
+                rowsLeft = Convert.ToInt64(this.dataLibrary.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM " + fromClause + " " + whereClause)) - (long)pageSize * (currentPage - 1);
 
                 sqlCommand = new StringBuilder();
 
                 sqlCommand.Append("SELECT TOP " + pageSize.ToString() + " " + selectClause + " ");
-                sqlCommand.Append("FROM (SELECT TOP " + pageSize.ToString() + " " + selectClause + " ");
+                sqlCommand.Append("FROM (SELECT TOP " + (rowsLeft > 0 && rowsLeft < pageSize ? rowsLeft : pageSize).ToString() + " " + selectClause + " ");
                 sqlCommand.Append("FROM ( SELECT TOP " + (pageSize * currentPage).ToString() + " " + selectClause + " ");
                 sqlCommand.Append("FROM " + fromClause + " " + whereClause + " ");
                 sqlCommand.Append("ORDER BY " + orderBy1 + " ) As T1 ");
@@ -877,7 +888,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
             try
             {
-                insertCommand = "UPDATE UCGrouMast SET [HeadMembID] =" + memberID.ToString() + ", [ModiOn] = #" + System.DateTime.Now.ToString() + "#, ModiBy =" + userID.ToString() + " WHERE [GrouID] =" + groupID.ToString();
+                insertCommand = "UPDATE UCGrouMast SET [HeadMembID] =" + memberID.ToString() + ", [ModiOn] = #" + System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#, ModiBy =" + userID.ToString() + " WHERE [GrouID] =" + groupID.ToString();
                 this.dataLibrary.ExecuteNonQuery(System.Data.CommandType.Text, insertCommand);
                 success = true;
 
@@ -997,9 +1008,9 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
                 CmdText = DBSettings.CommonDBName(this.dataLibrary.DBInUse) + "." + DBSettings.DBObjectOwner + ".spGetSIPPurchaseWidget";
 
-                CmdText = "EXECUTE " + ISPURCHASE.ToString() + "'";
+                CmdText = "EXECUTE " + CmdText + " '" + ISPURCHASE.ToString() + "'";
 
-                dsResult = (this.dataLibrary.ExecuteDataset(System.Data.CommandType.StoredProcedure, CmdText, InParameters));
+                dsResult = (this.dataLibrary.ExecuteDataset(System.Data.CommandType.Text, CmdText));
                 ResultList = dsResult.Tables[0];
             }
             catch (System.Data.SqlClient.SqlException)
