@@ -406,8 +406,8 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
             try
             {
-                // the last page holds only the rows that the pages before it leave
-                rowsLeft = Convert.ToInt64(this.dataLibrary.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM " + fromClause + " " + whereClause)) - (long)pageSize * (currentPage - 1);
+                // the last page holds only the rows that the pages before it leave; the first page leaves out none
+                rowsLeft = currentPage > 1 ? Convert.ToInt64(this.dataLibrary.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM " + fromClause + " " + whereClause)) - (long)pageSize * (currentPage - 1) : pageSize;
 
                 sqlCommand = new StringBuilder();
 
