@@ -311,7 +311,6 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
         {
 
             string selectQry = "";
-            int autoCode = 0;
             DataTable tblCode = null;
             try
             {
@@ -918,9 +917,6 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             DataSet dsResult = new DataSet();
 
 
-            IDbCommand cmdSelect = null;
-            IDbDataParameter[] InParameters = null;
-
             try
             {
 
@@ -955,7 +951,6 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             DataSet dsResult = new DataSet();
 
 
-            IDbCommand cmdSelect = null;
             IDbDataParameter[] InParameters = null;
 
             try
@@ -1000,9 +995,6 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             DataSet dsResult = new DataSet();
 
 
-            IDbCommand cmdSelect = null;
-            IDbDataParameter[] InParameters = null;
-
             try
             {
 
@@ -1038,7 +1030,6 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             DataSet dsResult = new DataSet();
 
 
-            IDbCommand cmdSelect = null;
             IDbDataParameter[] InParameters = null;
 
             try
