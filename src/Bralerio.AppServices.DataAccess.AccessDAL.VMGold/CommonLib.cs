@@ -30,7 +30,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             try
             {
 
-                dropTempQuery = "Drop Table " + tempTableName.ToString();
+                dropTempQuery = "Drop Table " + tempTableName;
                 try
                 {
                     this.dataLibrary.ExecuteNonQuery(conn, System.Data.CommandType.Text, dropTempQuery);
@@ -83,7 +83,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                     }
 
                     //save the key 
-                    insertQuery = "Insert Into " + tempTableName.ToString() + " values  (" + keyVal.ToString() + ")";
+                    insertQuery = "Insert Into " + tempTableName + " values  (" + keyVal + ")";
                     this.dataLibrary.ExecuteNonQuery(conn, System.Data.CommandType.Text, insertQuery);
                 }
 
@@ -126,7 +126,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                     }
 
                     //save the key 
-                    insertQuery = "Insert Into " + tempTableName.ToString() + " values  (" + keyVal.ToString() + ")";
+                    insertQuery = "Insert Into " + tempTableName + " values  (" + keyVal + ")";
                     this.dataLibrary.ExecuteNonQuery(conn, System.Data.CommandType.Text, insertQuery);
                 }
 
