@@ -882,13 +882,13 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
         }
         internal bool UpdateHeadMember(int groupID, int memberID, int userID)
         {
-            string insertCommand = "";
+            string updateCommand = "";
             bool success = false;
 
             try
             {
-                insertCommand = "UPDATE UCGrouMast SET [HeadMembID] =" + memberID.ToString() + ", [ModiOn] = #" + System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#, ModiBy =" + userID.ToString() + " WHERE [GrouID] =" + groupID.ToString();
-                this.dataLibrary.ExecuteNonQuery(System.Data.CommandType.Text, insertCommand);
+                updateCommand = "UPDATE UCGrouMast SET [HeadMembID] =" + memberID.ToString() + ", [ModiOn] = #" + System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#, ModiBy =" + userID.ToString() + " WHERE [GrouID] =" + groupID.ToString();
+                this.dataLibrary.ExecuteNonQuery(System.Data.CommandType.Text, updateCommand);
                 success = true;
 
             }

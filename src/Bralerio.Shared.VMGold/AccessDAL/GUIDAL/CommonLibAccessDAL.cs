@@ -548,12 +548,12 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
         public int GetCurrentUserCount()
         {
-            int isSuccess;
+            int count;
             CommonLib _commonLib = null;
             try
             {
                 _commonLib = new CommonLib(dataLibrary);
-                isSuccess = _commonLib.GetCurrentUserCount();
+                count = _commonLib.GetCurrentUserCount();
             }
             catch
             {
@@ -563,16 +563,16 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             {
                 _commonLib = null;
             }
-            return isSuccess;
+            return count;
         }
         public int GetCurrentCustomerCount()
         {
-            int isSuccess;
+            int count;
             CommonLib _commonLib = null;
             try
             {
                 _commonLib = new CommonLib(dataLibrary);
-                isSuccess = _commonLib.GetCurrentCustomerCount();
+                count = _commonLib.GetCurrentCustomerCount();
             }
             catch
             {
@@ -582,7 +582,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             {
                 _commonLib = null;
             }
-            return isSuccess;
+            return count;
         }
 
         public void DeleteLoggedInUserDataAccess(int UserID, int ApplID, int processType)
@@ -866,12 +866,12 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
         public int GetSubbrokerCount()
         {
-            int isSuccess;
+            int count;
             CommonLib _commonLib = null;
             try
             {
                 _commonLib = new CommonLib(dataLibrary);
-                isSuccess = _commonLib.GetSubbrokerCount();
+                count = _commonLib.GetSubbrokerCount();
             }
             catch
             {
@@ -881,7 +881,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             {
                 _commonLib = null;
             }
-            return isSuccess;
+            return count;
         }
 
         public DataSet GetOTPList(string startdate, string enddate)

@@ -36,7 +36,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             StringBuilder query = new StringBuilder();
             string whereClause = "";
             string tempDBPath = "";
-            DataView dsGrou;
+            DataView dvGrou;
             IDbConnection connection = null;
 
             try
@@ -45,12 +45,12 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
                 connection = dataLibrary.GetConnection();
 
-                dsGrou = parameters.Tables["TempGrouTable"].DefaultView;
+                dvGrou = parameters.Tables["TempGrouTable"].DefaultView;
                 tempDBPath = ConfigurationManager.AppSettings["TempDBPath"];
 
-                if (dsGrou != null && dsGrou.Count != 0)
+                if (dvGrou != null && dvGrou.Count != 0)
                 {
-                    string grouTempTable = commonLibOLEDBDAL.CreateTempTable(connection, "[" + tempDBPath + "].TempGrouTable", dsGrou, "GrouID");
+                    string grouTempTable = commonLibOLEDBDAL.CreateTempTable(connection, "[" + tempDBPath + "].TempGrouTable", dvGrou, "GrouID");
                     whereClause = " Where (A.GrouID IN (Select  IDFLD From [" + tempDBPath + "].TempGrouTable ) and A.Headmembid = B.MembID)";
                 }
                 else
