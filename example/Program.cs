@@ -9,7 +9,7 @@ using Bralerio.Shared.DataAccess;
 namespace Example
 {
     /// <summary>
-    /// Builds a database from the shipped schema and runs a few jobs of the data-access layer on it
+    /// Builds a database from the shipped schema and runs a few methods of the data-access layer on it
     /// </summary>
     internal static class Program
     {
